@@ -1,0 +1,20 @@
+namespace Lorvibex.Whs.YouTubeDownloader.AddIn
+{
+    public static class CommSrvHelper
+    {
+        /// <summary>
+        /// Binding and endpoint are built in code, so no client endpoint configuration is read. The
+        /// caller owns the returned client and must dispose it.
+        /// </summary>
+        public static CommSrv.YouTubeDownloaderCommSrvClient GetClient()
+        {
+            System.ServiceModel.WSHttpBinding binding = new System.ServiceModel.WSHttpBinding();
+            binding.AllowCookies = false;
+            binding.Name = "WSHttpBinding_IYouTubeDownloaderCommSrv";
+            // The service must listen on exactly this local port and path.
+            System.ServiceModel.EndpointAddress address = new System.ServiceModel.EndpointAddress("http://localhost:8732/YouTubeDownloader/Service1/");
+            var result = new CommSrv.YouTubeDownloaderCommSrvClient(binding, address);
+            return result;
+        }
+    }
+}
