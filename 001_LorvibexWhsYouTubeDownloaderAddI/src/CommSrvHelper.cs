@@ -11,6 +11,7 @@ namespace Lorvibex.Whs.YouTubeDownloader.AddIn
             System.ServiceModel.WSHttpBinding binding = new System.ServiceModel.WSHttpBinding();
             binding.AllowCookies = false;
             binding.Name = "WSHttpBinding_IYouTubeDownloaderCommSrv";
+            binding.Security.Mode = System.ServiceModel.SecurityMode.None;
             // The service must listen on exactly this local port and path.
             System.ServiceModel.EndpointAddress address = new System.ServiceModel.EndpointAddress("http://localhost:8732/YouTubeDownloader/Service1/");
             var result = new CommSrv.YouTubeDownloaderCommSrvClient(binding, address);

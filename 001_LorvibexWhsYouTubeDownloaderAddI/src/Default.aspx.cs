@@ -24,6 +24,7 @@ namespace Lorvibex.Whs.YouTubeDownloader.AddIn
         protected Timer progressTimer;
         protected Label progressErrorField;
         protected Repeater downloadProgressRepeater;
+        protected Button refreshProgressCommand;
 
         protected override void OnInit(EventArgs e)
         {
@@ -31,13 +32,18 @@ namespace Lorvibex.Whs.YouTubeDownloader.AddIn
 
             // Partial rendering lets the update panels and the progress timer refresh parts of the
             // page. This requires a ScriptManager on the page or its master; without one,
-            // GetCurrent returns null and this line throws.
+            // GetCurrent returns null and this line throws. Mono's ScriptManager refuses any write
+            // once its own Init has run, so the value is written only when it would change.
             ScriptManager manager = ScriptManager.GetCurrent(this);
-            manager.EnablePartialRendering = true;
+            if (!manager.EnablePartialRendering)
+            {
+                manager.EnablePartialRendering = true;
+            }
 
             this.loadFormatsCommand.Click += this.LoadFormatsCommandClick;
             this.downloadCommand.Click += this.DownloadCommandClick;
             this.progressTimer.Tick += this.ProgressTimerTick;
+            this.refreshProgressCommand.Click += this.RefreshProgressCommandClick;
         }
 
         private void ProgressTimerTick(object sender, EventArgs e)
