@@ -4,7 +4,7 @@
 set -e
 cd "$(dirname "$0")"
 RUN=$PWD/.run
-SVC=$PWD/002_LorvibexWhsYouTubeDownloaderServ/bin/Debug/net48
+SVC=$PWD/Lorvibex.Whs.YouTubeDownloader.Service/bin/Debug/net48
 export YTD_RUN=$RUN
 
 stop() {
