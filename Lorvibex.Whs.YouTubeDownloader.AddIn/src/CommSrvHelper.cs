@@ -14,8 +14,7 @@ namespace Lorvibex.Whs.YouTubeDownloader.AddIn
             binding.Security.Mode = System.ServiceModel.SecurityMode.None;
             // The service must listen on exactly this local port and path.
             System.ServiceModel.EndpointAddress address = new System.ServiceModel.EndpointAddress("http://localhost:8732/YouTubeDownloader/Service1/");
-            var result = new CommSrv.YouTubeDownloaderCommSrvClient(binding, address);
-            return result;
+            return new CommSrv.YouTubeDownloaderCommSrvClient(binding, address);
         }
     }
 }

@@ -2,7 +2,6 @@ using System.Collections;
 using System.ComponentModel; 
 using System.Configuration.Install;  
 using System.ServiceProcess;
-using Lorvibex.Whs.YouTubeDownloader.CommSrv; using System.ServiceModel;
 
 namespace Lorvibex.Whs.YouTubeDownloader.Service
 {
@@ -12,17 +11,17 @@ namespace Lorvibex.Whs.YouTubeDownloader.Service
     [RunInstaller(true)]
     public class YouTubeServiceInstaller : Installer
     {
-        private readonly ServiceProcessInstaller _serviceProcessInstaller1;
-        private readonly ServiceInstaller _serviceInstaller1;
+        private readonly ServiceProcessInstaller _serviceProcessInstaller;
+        private readonly ServiceInstaller _serviceInstaller;
         private IContainer components;
         
         public YouTubeServiceInstaller()
         {
             InitializeComponent();
             // LocalSystem needs no credentials, so Username and Password stay null.
-            _serviceProcessInstaller1 = new ServiceProcessInstaller {Account = ServiceAccount.LocalSystem, Password = null, Username = null};
-            _serviceInstaller1 = new ServiceInstaller {ServiceName = "WhsYouTubeDownloader", StartType = ServiceStartMode.Automatic};
-            Installers.AddRange(new Installer[] {_serviceProcessInstaller1, _serviceInstaller1});
+            _serviceProcessInstaller = new ServiceProcessInstaller {Account = ServiceAccount.LocalSystem, Password = null, Username = null};
+            _serviceInstaller = new ServiceInstaller {ServiceName = "WhsYouTubeDownloader", StartType = ServiceStartMode.Automatic};
+            Installers.AddRange(new Installer[] {_serviceProcessInstaller, _serviceInstaller});
         }
 
         public override void Commit(IDictionary savedState)
@@ -58,14 +57,12 @@ namespace Lorvibex.Whs.YouTubeDownloader.Service
         /// </summary>
         static void Main()
         {
-            ServiceBase[] ServicesToRun;
-            ServicesToRun = new ServiceBase[]
-            {
-                new DownloaderService()   
-            };
             // Blocks until the services stop, and works only when the service control manager
             // starts the process.
-            ServiceBase.Run(ServicesToRun);
+            ServiceBase.Run(new ServiceBase[]
+            {
+                new DownloaderService()
+            });
         }
     }
 }
